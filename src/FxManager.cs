@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FxManager
+{
+    public void SpawnFx(GameObject prefab)
+    {
+        Object.Instantiate(prefab);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine.SceneManagement;
+
+public class LoadingManager
+{
+    public void LoadNextScene(string sceneName)
+    {
+        SceneManager.LoadScene(sceneName);
+    }
+}
