@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class LotteryView : BaseView
 {
     private Button closebtn;
-    private Button closebtn2;
+    private Button cancelbtn;
     private Button drawbtn;
     private Text times;
     private GameObject adicon;
@@ -36,8 +36,8 @@ public class LotteryView : BaseView
             Destroy(true, true);
         });
 
-        closebtn2 = this.GetChildComponent<Button>("root/cancel");
-        closebtn2.onClick.AddListener(() =>
+        cancelbtn = this.GetChildComponent<Button>("root/cancel");
+        cancelbtn.onClick.AddListener(() =>
         {
             if (isDrawing)
                 return;
