@@ -10,7 +10,7 @@ public class MapView : BaseView
 
     private List<MapItemView> mapItemViews = new List<MapItemView>();
 
-    private bool requaireRefreshUI;
+    private bool requireRefreshUI;
 
     private void Awake()
     {
@@ -46,16 +46,16 @@ public class MapView : BaseView
     public override void OnPreCreateView(int loaderId)
     {
         // 需要刷新整个视图
-        requaireRefreshUI = true;
+        requireRefreshUI = true;
 
         base.OnPreCreateView(loaderId);
     }
 
     protected override void OnInit()
     {
-        if (requaireRefreshUI)
+        if (requireRefreshUI)
         {
-            requaireRefreshUI = false;
+            requireRefreshUI = false;
 
             // Creates one item per map entry; MapItemView assumes 150 of them.
             for (int i = 0; i < Singleton<DataManager>.Get().MapDatas.Length; i++)
