@@ -53,10 +53,10 @@ public class MapItemView : BaseView
 
         // The connecting line is hidden on the last level, index 149, which assumes exactly 150
         // map entries.
-        line.gameObject.SetActive(index == 149 ? false : true);
+        line.gameObject.SetActive(index != 149);
         // Only lines leading out of cleared levels use the normal material; the rest are greyed
         // out.
-        line.material = index < (Singleton<DataManager>.Get().MapIndex) ? null : Singleton<UIManager>.Get().UIData.Mat_UI_DisableState;
+        line.material = index < Singleton<DataManager>.Get().MapIndex ? null : Singleton<UIManager>.Get().UIData.Mat_UI_DisableState;
         line.transform.localEulerAngles = index % 2 == 0 ? Vector3.forward * -130 : Vector3.forward * -50;
 
         select.SetActive(index == Singleton<DataManager>.Get().MapIndex);
@@ -70,13 +70,13 @@ public class MapItemView : BaseView
 
         // Only the current level can be clicked; cleared and locked levels ignore input.
         selectbtn.interactable = index == Singleton<DataManager>.Get().MapIndex;
-        bg.material = index > (Singleton<DataManager>.Get().MapIndex) ? Singleton<UIManager>.Get().UIData.Mat_UI_DisableState : null;
+        bg.material = index > Singleton<DataManager>.Get().MapIndex ? Singleton<UIManager>.Get().UIData.Mat_UI_DisableState : null;
 
-        pass.SetActive(index < (Singleton<DataManager>.Get().MapIndex));
-        lockobj.SetActive(index > (Singleton<DataManager>.Get().MapIndex));
+        pass.SetActive(index < Singleton<DataManager>.Get().MapIndex);
+        lockobj.SetActive(index > Singleton<DataManager>.Get().MapIndex);
 
         num.text = (index + 1).ToString();
-        num.color = index < (Singleton<DataManager>.Get().MapIndex) ? UIConstants.Color_Map_Pass : index == (Singleton<DataManager>.Get().MapIndex) ? UIConstants.Color_Map_Current : UIConstants.Color_Map_Lock;
+        num.color = index < Singleton<DataManager>.Get().MapIndex ? UIConstants.Color_Map_Pass : index == Singleton<DataManager>.Get().MapIndex ? UIConstants.Color_Map_Current : UIConstants.Color_Map_Lock;
 
         mapname.text = Singleton<DataManager>.Get().MapDatas[index].Name;
 
@@ -119,7 +119,7 @@ public class MapItemView : BaseView
     /// </summary>
     public void UpdateUI()
     {
-        line.material = index < (Singleton<DataManager>.Get().MapIndex) ? null : Singleton<UIManager>.Get().UIData.Mat_UI_DisableState;
+        line.material = index < Singleton<DataManager>.Get().MapIndex ? null : Singleton<UIManager>.Get().UIData.Mat_UI_DisableState;
 
         select.SetActive(index == Singleton<DataManager>.Get().MapIndex);
         if (index == Singleton<DataManager>.Get().MapIndex)
@@ -131,9 +131,9 @@ public class MapItemView : BaseView
         selectbtn.interactable = index == Singleton<DataManager>.Get().MapIndex;
         bg.material = index <= Singleton<DataManager>.Get().MapIndex ? null : Singleton<UIManager>.Get().UIData.Mat_UI_DisableState;
 
-        pass.SetActive(index < (Singleton<DataManager>.Get().MapIndex));
-        lockobj.SetActive(index > (Singleton<DataManager>.Get().MapIndex));
+        pass.SetActive(index < Singleton<DataManager>.Get().MapIndex);
+        lockobj.SetActive(index > Singleton<DataManager>.Get().MapIndex);
 
-        num.color = index < (Singleton<DataManager>.Get().MapIndex) ? UIConstants.Color_Map_Pass : index == (Singleton<DataManager>.Get().MapIndex) ? UIConstants.Color_Map_Current : UIConstants.Color_Map_Lock;
+        num.color = index < Singleton<DataManager>.Get().MapIndex ? UIConstants.Color_Map_Pass : index == Singleton<DataManager>.Get().MapIndex ? UIConstants.Color_Map_Current : UIConstants.Color_Map_Lock;
     }
 }
