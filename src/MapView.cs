@@ -82,7 +82,7 @@ public class MapView : BaseView
 
         // Centres on the current level at 500 units per level; from index 145 on, the position is
         // held at -34912 so the view stays within the top of the map.
-        scroll.content.anchoredPosition = (Vector2)(Singleton<DataManager>.Get().MapIndex >= 145 ? Vector3.up * -34912 : Vector3.up * (37600 - Singleton<DataManager>.Get().MapIndex * 500));
+        scroll.content.anchoredPosition = Singleton<DataManager>.Get().MapIndex >= 145 ? Vector3.up * -34912 : Vector3.up * (37600 - Singleton<DataManager>.Get().MapIndex * 500);
 
         scroll.enabled = true;
 
